@@ -3,6 +3,11 @@ using UnityEngine;
 [System.Serializable]
 public partial class DataImplementer : MonoBehaviour
 {
+    public int carSelected;
+    public int levelSelected;
+    public GameObject Car, CameraCar, Lemborghni, CameraLemborghni, Car2, CameraCar2;
+    public GameObject Level1, fuel1, finish1, Level2, fuel2, finish2;
+
     /// <summary>
     /// Runs every frame, so the active car and track follow the static selections even if they
     /// change while this scene is running.

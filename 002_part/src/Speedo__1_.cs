@@ -4,6 +4,14 @@ using UnityEngine;
 [System.Serializable]
 public partial class Speedo : MonoBehaviour
 {
+    public Texture2D dialTex;
+    public Texture2D needleTex;
+    public Vector2 dialPos;
+    public float topSpeed;
+    public float stopAngle;
+    public float topSpeedAngle;
+    float speed;
+
     void Update()
     {
         // Projects onto -forward, so reversing reads positive.

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CarSelecter : MonoBehaviour
+{
+    public static int carSelected;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelSelector : MonoBehaviour
+{
+    public static int levelSelected;
+}
