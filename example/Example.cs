@@ -91,7 +91,7 @@ public class Example
                 case "Stop": e.wheels.Stop(); break;
                 case "MoveBack": e.wheels.MoveBack(); break;
                 case "tilt": Input.acceleration = new Vector3(v, 0, 0); break;
-                case "speed": e.body.velocity = new Vector3(0, 0, v); break; // along transform.forward
+                case "speed": e.body.velocity = new Vector3(0, 0, v); break;
                 case "frames": FrameLoop.Run((int)v); break;
                 default: Console.WriteLine("usage: car N | level N | FixedUp | Stop | MoveBack | tilt X | speed V | frames N"); continue;
             }

@@ -21,7 +21,6 @@ public struct Vector3
     public override string ToString() { return $"({x}, {y}, {z})"; }
 }
 
-// A plain value that is passed on.
 public struct Quaternion
 {
     public float x, y, z, w;
@@ -40,7 +39,7 @@ public class GameObject
     public Transform transform;
     List<Component> components = new();
 
-    public GameObject(string name = "GameObject") { this.name = name; transform = AddComponent<Transform>(); }
+    public GameObject(string name) { this.name = name; transform = AddComponent<Transform>(); }
     public void SetActive(bool value) { activeSelf = value; }
 
     public T AddComponent<T>() where T : Component, new()
@@ -94,6 +93,7 @@ public class MonoBehaviour : Component
     {
         FrameLoop.invokes.Add(new FrameLoop.Invoke { behaviour = this, method = methodName, next = FrameLoop.time + time, rate = repeatRate });
     }
+    public void CancelInvoke(string methodName) { FrameLoop.invokes.RemoveAll(i => i.behaviour == this && i.method == methodName); }
 }
 
 public static class Input { public static Vector3 acceleration; }
@@ -119,7 +119,7 @@ public static class GUIUtility
 }
 
 // The engine's frame loop: Start once, then each frame of 1/60 s the due invokes, FixedUpdate,
-// Update and OnGUI, found by name as the engine does.
+// Update and OnGUI, found by name.
 public static class FrameLoop
 {
     public class Invoke { public MonoBehaviour behaviour; public string method; public float next, rate; }

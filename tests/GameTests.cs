@@ -27,6 +27,7 @@ public class GameTests
     public void FixedUpDrivesShowsScoreAndBurnsFuel()
     {
         s.wheels.FixedUp();
+        s.wheels.FixedUp();
         Torque(1000);
         FrameLoop.Run(45);
         Assert.Equal(0, WheelsScript.score);

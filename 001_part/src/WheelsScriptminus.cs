@@ -41,8 +41,10 @@ public class WheelsScriptminus : MonoBehaviour
         }
 
         gameOver = false;
+        CancelInvoke("ScoreUpdate");
         InvokeRepeating("ScoreUpdate", 1.0f, 0.5f);
         Fuelbar = false;
+        CancelInvoke("displayScoreUpdate");
         InvokeRepeating("displayScoreUpdate", 1.0f, 0.5f);
     }
     public void Stop()
