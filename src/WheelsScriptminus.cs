@@ -28,7 +28,7 @@ public class WheelsScriptminus : MonoBehaviour
         Fuelbar = true;
         // From start, this drains 0.001 every 0.075 s no matter what the car does. Driving adds
         // the per-frame drain in Update on top.
-        InvokeRepeating("changeHea1th", 0.001f, 0.075f);
+        InvokeRepeating("changeHealth", 0.001f, 0.075f);
     }
 
     public void FixedUp()
@@ -121,7 +121,7 @@ public class WheelsScriptminus : MonoBehaviour
     {
         gameOver = true;
     }
-    void changeHea1th()
+    void changeHealth()
     { // Drains the health bar
 
         tmpHealth -= 0.001f;
