@@ -33,11 +33,10 @@ public class WheelsScriptminus : MonoBehaviour
 
     public void FixedUp()
     {
-        float MSpeed = 1000f;
         // set the motor torque for each wheel
         for (int i = 0; i < 4; i++)
         {
-            wheelColliders[i].motorTorque = MSpeed;
+            wheelColliders[i].motorTorque = 1000f;
         }
 
         gameOver = false;
@@ -92,12 +91,10 @@ public class WheelsScriptminus : MonoBehaviour
     //Activates Backward Engine
     public void MoveBack()
     {
-        float MSpeed = -400f;
-
         // set the motor torque for each wheel
         for (int i = 0; i < 4; i++)
         {
-            wheelColliders[i].motorTorque = MSpeed;
+            wheelColliders[i].motorTorque = -400f;
         }
 
     }
@@ -130,8 +127,7 @@ public class WheelsScriptminus : MonoBehaviour
     {
         // A tilt of about -1 to 1 maps to -45 to 45 degrees. For example, 0.5 gives 22.5. Only
         // wheels 0 and 1 steer.
-        float maxAngle = Input.acceleration.x;
-        float angle = maxAngle * 45;
+        float angle = Input.acceleration.x * 45;
         wheelColliders[0].steerAngle = angle;
         wheelColliders[1].steerAngle = angle;
     }
