@@ -1,7 +1,6 @@
 using UnityEngine;
 
-[System.Serializable]
-public partial class DataImplementer : MonoBehaviour
+public class DataImplementer : MonoBehaviour
 {
     public int carSelected;
     public int levelSelected;

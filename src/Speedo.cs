@@ -1,8 +1,6 @@
-using System;
 using UnityEngine;
 
-[System.Serializable]
-public partial class Speedo : MonoBehaviour
+public class Speedo : MonoBehaviour
 {
     public Texture2D dialTex;
     public Texture2D needleTex;
